@@ -1,0 +1,11 @@
+using System;
+
+namespace MasterPackager.CLBase
+{
+    public class UnsupportedCLArgException : Exception
+    {
+        public UnsupportedCLArgException(string message) : base(message)
+        {
+        }
+    }
+}
