@@ -107,7 +107,7 @@ internal partial class MsiDetectionRule : ObservableValidatorExt, IAppDetectionR
 		}
 	}
 
-	public IAppDetectionRule ToPackageInfoDetectionRule()
+	public MasterPackager.AppDeployToolkit.Detection.IAppDetectionRule ToPackageInfoDetectionRule()
 	{
 		return new MDR
 		{
