@@ -1,0 +1,28 @@
+using MasterPackager.WinUI.Commons.Dialogs;
+using MasterWrapper.UI.General;
+using Microsoft.UI.Xaml;
+
+namespace MasterWrapper;
+
+/// <summary>
+/// The program's start: one window showing GeneralPage. Compiled on Windows only, with its XAML.
+/// </summary>
+public partial class App : Application
+{
+    public App()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// Shows the rules' dialogs and file pickers over the main window.
+    /// </summary>
+    public static IDialogManager? DialogManager { get; private set; }
+
+    protected override void OnLaunched(LaunchActivatedEventArgs args)
+    {
+        var window = new Window { Title = "MasterWrapper", Content = new GeneralPage() };
+        DialogManager = new DialogManager(window);
+        window.Activate();
+    }
+}
