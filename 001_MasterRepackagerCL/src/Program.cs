@@ -2,7 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using MasterPackager.CLBase;
+using MasterPackager.Commons;
 using MasterPackager.Logging;
+using MasterPackager.Msi.Builder;
+using MasterPackager.Suite.Telemetry;
+using MasterRepackager.Exclusions;
+using MasterRepackager.Services;
 
 namespace MasterRepackagerCL
 {
@@ -49,6 +54,12 @@ namespace MasterRepackagerCL
 
         private static void RegisterDependencies()
         {
+            DependencyManager.Register(new FileDiffCollector());
+            DependencyManager.Register(new RegistryDiffCollector());
+            DependencyManager.Register(new FileSystemExclusionConfig(Path.Combine(AppContext.BaseDirectory, "FileSystemExclusions.txt")));
+            DependencyManager.Register(new RegistryExclusionConfig(Path.Combine(AppContext.BaseDirectory, "RegistryExclusions.txt")));
+            DependencyManager.Register(new MsiBuilder());
+            DependencyManager.Register(new TelemetryProvider());
         }
     }
 }
