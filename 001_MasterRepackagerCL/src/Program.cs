@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using MasterPackager.CLBase;
+using MasterPackager.Commons;
+using MasterPackager.Licensing;
 using MasterPackager.Logging;
+using MasterRepackager;
 
 namespace MasterRepackagerCL
 {
@@ -49,6 +52,9 @@ namespace MasterRepackagerCL
 
         private static void RegisterDependencies()
         {
+            var filesAndDirectories = new MrpFilesAndDirectories();
+            DependencyManager.Register(filesAndDirectories);
+            DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
         }
     }
 }

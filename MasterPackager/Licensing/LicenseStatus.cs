@@ -1,0 +1,8 @@
+namespace MasterPackager.Licensing
+{
+    public enum LicenseStatus
+    {
+        Valid,
+        Refused
+    }
+}
