@@ -3,9 +3,11 @@ using System.IO;
 using System.Linq;
 using MasterPackager.CLBase;
 using MasterPackager.Commons;
+using MasterPackager.Licensing;
 using MasterPackager.Logging;
 using MasterPackager.Msi.Builder;
 using MasterPackager.Suite.Telemetry;
+using MasterRepackager;
 using MasterRepackager.Exclusions;
 using MasterRepackager.Services;
 
@@ -60,6 +62,9 @@ namespace MasterRepackagerCL
             DependencyManager.Register(new RegistryExclusionConfig(Path.Combine(AppContext.BaseDirectory, "RegistryExclusions.txt")));
             DependencyManager.Register(new MsiBuilder());
             DependencyManager.Register(new TelemetryProvider());
+            var filesAndDirectories = new MrpFilesAndDirectories();
+            DependencyManager.Register(filesAndDirectories);
+            DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
         }
     }
 }
