@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using MasterPackager.CLBase;
+using MasterPackager.Commons;
 using MasterPackager.Logging;
+using MasterRepackager.Config;
+using MasterRepackager.Snapshots;
 
 namespace MasterRepackagerCL
 {
@@ -49,6 +52,9 @@ namespace MasterRepackagerCL
 
         private static void RegisterDependencies()
         {
+            var settings = MrpAppSettingsConfig.Load(Path.Combine(AppContext.BaseDirectory, "MrpAppSettings.json"));
+            DependencyManager.Register(settings);
+            DependencyManager.Register(new SnapshotCapturingEngine(settings));
         }
     }
 }
