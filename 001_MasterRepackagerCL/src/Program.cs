@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using MasterPackager.CLBase;
 using MasterPackager.Commons;
+using MasterPackager.Licensing;
 using MasterPackager.Logging;
+using MasterRepackager;
 using MasterRepackager.Config;
 using MasterRepackager.Snapshots;
 
@@ -52,6 +54,9 @@ namespace MasterRepackagerCL
 
         private static void RegisterDependencies()
         {
+            var filesAndDirectories = new MrpFilesAndDirectories();
+            DependencyManager.Register(filesAndDirectories);
+            DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
             var settings = MrpAppSettingsConfig.Load(Path.Combine(AppContext.BaseDirectory, "MrpAppSettings.json"));
             DependencyManager.Register(settings);
             DependencyManager.Register(new SnapshotCapturingEngine(settings));
