@@ -8,8 +8,10 @@ using MasterPackager.Logging;
 using MasterPackager.Msi.Builder;
 using MasterPackager.Suite.Telemetry;
 using MasterRepackager;
+using MasterRepackager.Config;
 using MasterRepackager.Exclusions;
 using MasterRepackager.Services;
+using MasterRepackager.Snapshots;
 
 namespace MasterRepackagerCL
 {
@@ -65,6 +67,9 @@ namespace MasterRepackagerCL
             var filesAndDirectories = new MrpFilesAndDirectories();
             DependencyManager.Register(filesAndDirectories);
             DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
+            var settings = MrpAppSettingsConfig.Load(Path.Combine(AppContext.BaseDirectory, "MrpAppSettings.json"));
+            DependencyManager.Register(settings);
+            DependencyManager.Register(new SnapshotCapturingEngine(settings));
         }
     }
 }
