@@ -119,7 +119,7 @@ namespace MasterPackager.Msi.Builder
         }
 
         /// <summary>
-        /// The entries whose source file opens for reading, with its size. Those that don't are
+        /// The entries whose source file reads to its end, with its size. Those that don't are
         /// logged and handed to the settings' callback, whose answer decides whether the build
         /// goes on without them.
         /// </summary>
@@ -133,6 +133,7 @@ namespace MasterPackager.Msi.Builder
                 {
                     using (var stream = File.OpenRead(entry.SourcePath))
                     {
+                        stream.CopyTo(Stream.Null);
                         readable.Add((entry, stream.Length));
                     }
                 }
