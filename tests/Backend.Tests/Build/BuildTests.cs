@@ -167,12 +167,7 @@ namespace Backend.Tests.Build
         [InlineData("-outside -x64 -SecondSnapshot NOSNAPSHOT", "Failed to open snapshot.")]
         public void BuildRejectsBadArguments(string args, string error)
         {
-            var snapshot = Path.Combine(root, "empty.mrps");
-            using (var file = File.Create(snapshot))
-            {
-                Serializer.Serialize(file, new Snapshot());
-            }
-
+            var snapshot = this.WriteEmptySnapshot();
             var noSnapshot = Path.Combine(root, "notasnapshot.txt");
             File.WriteAllText(noSnapshot, "this is no snapshot");
             var msiPath = Path.Combine(root, "app.msi");
@@ -186,6 +181,32 @@ namespace Backend.Tests.Build
             Assert.Equal(1, exitCode);
             Assert.Contains("ERROR " + error, output);
             Assert.False(File.Exists(msiPath));
+        }
+
+        [Fact]
+        public void BuildGoesOnWhenTelemetryCannotBeSent()
+        {
+            var snapshot = this.WriteEmptySnapshot();
+            // The application-data folder is a file, so the telemetry stand-in can't write.
+            File.WriteAllText(Path.Combine(configHome, "MasterPackager"), "");
+            var msiPath = Path.Combine(root, "app.msi");
+
+            var (exitCode, output) = Mrp.Run("build", "-FirstSnapshot", snapshot, "-SecondSnapshot", snapshot, "-outside", "-x64", "-MsiPath", msiPath);
+
+            Assert.Equal(0, exitCode);
+            Assert.Contains("ERROR Failed to send telemetry", output);
+            Assert.True(File.Exists(msiPath));
+        }
+
+        private string WriteEmptySnapshot()
+        {
+            var snapshot = Path.Combine(root, "empty.mrps");
+            using (var file = File.Create(snapshot))
+            {
+                Serializer.Serialize(file, new Snapshot());
+            }
+
+            return snapshot;
         }
 
         private (string First, string Second) CaptureAround(Action change)
