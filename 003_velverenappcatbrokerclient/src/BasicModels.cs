@@ -469,4 +469,148 @@ namespace velveren.appcatbroker.client {
         [System.Runtime.Serialization.EnumMember(Value = @"SuccessfullyCompleted")]
         SuccessfullyCompleted = 11,
     }
+
+    /// <summary>
+    /// The customer's limits, and in LimitsProgress its usage against them.
+    /// </summary>
+    public partial class CustomerInfoDto
+    {
+        public CustomerLimitsDto Limits { get; set; }
+
+        public CustomerLimitsDto LimitsProgress { get; set; }
+    }
+
+    public partial class CustomerLimitsDto
+    {
+        public double CustomAppSizeMb { get; set; }
+
+        public double TotalSizeMb { get; set; }
+
+        public int CustomAppsNumber { get; set; }
+    }
+
+    public partial class ProductFilterRequest
+    {
+        public string DisplayNameSearchString { get; set; }
+    }
+
+    public partial class ProductFilterResponse
+    {
+        public System.Collections.Generic.ICollection<ProductDto> Products { get; set; }
+    }
+
+    public partial class ProductDto
+    {
+        public System.Guid ProductId { get; set; }
+
+        public System.Guid UpdateId { get; set; }
+
+        public int RevisionId { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public InstallerType InstallerType { get; set; }
+    }
+
+    /// <summary>
+    /// A draft: the ids its files and completion use, and the storage paths its files go to.
+    /// </summary>
+    public partial class ApplicationCreationResponse
+    {
+        public System.Guid UpdateId { get; set; }
+
+        public System.Guid ProductId { get; set; }
+
+        public int RevisionId { get; set; }
+
+        public string FileUploadPath { get; set; }
+
+        public string ChunkedFileUploadPath { get; set; }
+
+        public string FileCompleteUploadPath { get; set; }
+    }
+
+    public partial class ApplicationUpdateDraftRequest
+    {
+        public System.Guid ProductId { get; set; }
+
+        public System.Guid UpdateId { get; set; }
+    }
+
+    public partial class ApplicationCompletionRequest
+    {
+        public System.Guid UpdateId { get; set; }
+
+        public System.Guid ProductId { get; set; }
+
+        public int RevisionId { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string Description { get; set; }
+
+        public string Publisher { get; set; }
+
+        public SqlSearchTarget Architecture { get; set; }
+
+        public RequirementArchitecture RequirementArchitecture { get; set; }
+
+        public string Language { get; set; }
+
+        public InstallationBehavior InstallContext { get; set; }
+
+        public string CmdArguments { get; set; }
+
+        public string SilentUninstallArg { get; set; }
+
+        public System.Collections.Generic.ICollection<string> ConflictingProcesses { get; set; }
+
+        public string DocumentationURL { get; set; }
+
+        public string Notes { get; set; }
+
+        public string ArpDisplayNameMatch { get; set; }
+
+        public string ArpVersionMatch { get; set; }
+
+        public string MsiProductCode { get; set; }
+
+        public string FolderPath { get; set; }
+
+        public string PrimaryInstallerFile { get; set; }
+
+        public string InformationURL { get; set; }
+
+        public string PrivacyURL { get; set; }
+
+        public string Developer { get; set; }
+
+        public string IntuneNotes { get; set; }
+
+        public string Owner { get; set; }
+
+        public string IconUrl { get; set; }
+
+        public System.Collections.Generic.ICollection<ApplicationFileDto> Files { get; set; }
+    }
+
+    public partial class ApplicationFileDto
+    {
+        /// <summary>
+        /// The file's path relative to the application folder, with forward slashes.
+        /// </summary>
+        public string FileName { get; set; }
+
+        public long FileSize { get; set; }
+
+        public UpdateFileType FileType { get; set; }
+
+        public string Sha1Hash { get; set; }
+
+        public string Sha256Hash { get; set; }
+    }
+
+    public partial class HeartbeatModel
+    {
+    }
 }
