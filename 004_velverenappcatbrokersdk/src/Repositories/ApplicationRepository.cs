@@ -168,7 +168,7 @@ internal class ApplicationRepository : IApplicationRepository
                 DisplayName = metadata.DisplayName,
                 Description = metadata.Description,
                 Publisher = metadata.Publisher,
-                Architecture = SqlSearchTarget.x64,
+                Architecture = SqlSearchTarget.Target64Bit,
                 RequirementArchitecture = metadata.Architecture,
                 Language = metadata.Language,
                 InstallContext = metadata.InstallContext,
@@ -284,7 +284,7 @@ internal class ApplicationRepository : IApplicationRepository
     }
 
     /// <summary>
-    /// Marks every listed file as Support and then flags exactly one as Primary: the first file
+    /// Marks every listed file as Extra and then flags exactly one as Installation: the first file
     /// whose relative path equals the normalized primary installer path, compared ignoring case. If
     /// no file matches, the request fails and is not returned, even though Files and
     /// PrimaryInstallerFile on the passed-in object have already been overwritten.
@@ -304,7 +304,7 @@ internal class ApplicationRepository : IApplicationRepository
         {
             FileName = fh.RelativePath,
             FileSize = fh.FileSize,
-            FileType = UpdateFileType.Support, // Default to Support, will be updated below for main file
+            FileType = UpdateFileType.Extra, // Default to Extra, will be updated below for main file
             Sha1Hash = fh.Sha1Hex,
             Sha256Hash = fh.Sha256Hex
         }).ToList();
@@ -340,7 +340,7 @@ internal class ApplicationRepository : IApplicationRepository
 
         if (mainFileDto != null)
         {
-            mainFileDto.FileType = UpdateFileType.Primary;
+            mainFileDto.FileType = UpdateFileType.Installation;
         }
         else
         {

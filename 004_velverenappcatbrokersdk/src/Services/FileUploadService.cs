@@ -132,10 +132,10 @@ internal class FileUploadService : IFileUploadService
             try
             {
                 // Only the file whose relative path matches mainFilePath, ignoring case, is sent
-                // as the application file; all others are license-reliant files.
+                // as the installation file; all others are extra files.
                 var fileType = string.Equals(fileInfo.RelativePath, mainFilePath, StringComparison.OrdinalIgnoreCase)
-                    ? UpdateFileType.ApplicationFile
-                    : UpdateFileType.LicenseReliantFile;
+                    ? UpdateFileType.Installation
+                    : UpdateFileType.Extra;
 
                 // Determine upload strategy based on file size
                 var useChunkedUpload = fileInfo.FileSize > 33554432L;

@@ -3,7 +3,6 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Polly;
 using velveren.appcatbroker.sdk.Clients;
-using velveren.appcatbroker.sdk.Exceptions;
 using velveren.appcatbroker.sdk.Models;
 using velveren.appcatbroker.sdk.Providers;
 using System;

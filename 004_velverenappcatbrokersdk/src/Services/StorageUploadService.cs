@@ -5,7 +5,6 @@ using Polly;
 using Polly.Wrap;
 using velveren.appcatbroker.client;
 using velveren.appcatbroker.sdk.Clients;
-using velveren.appcatbroker.sdk.Exceptions;
 using velveren.appcatbroker.sdk.Models;
 using velveren.appcatbroker.sdk.Providers;
 using System;
@@ -69,7 +68,7 @@ internal class StorageUploadService : CloudServiceBase<
                         context.TryGetValue("cancellationToken", out var ctObject) &&
                         ctObject is CancellationToken ct)
                     {
-                        await RefreshToken(ct, company, forceTokenRefresh: true);
+                        await RefreshToken(ct, company, force: true);
                     }
                     else
                     {

@@ -1,0 +1,27 @@
+// Stand-in for the Microsoft Entra ID sign-in, which is not rebuilt here. It signs in the current
+// OS user without a dialog and issues the bearer token "aad.<Base64 of the user name>", which the
+// cloud server stand-in (stubs/VelverenCloud) reads back as that user. Compiled into 004.
+using System.Net.Http.Headers;
+using System.Text;
+
+namespace velveren.appcatbroker.sdk.Providers;
+
+/// <summary>
+/// Issues the signed-in user's bearer token, cached until <see cref="ClearToken"/>.
+/// </summary>
+internal class AadTokenProvider : ITokenProviderBase
+{
+    private string? _token;
+
+    public async Task<AuthenticationHeaderValue> GetTokenHeaderAsync(CancellationToken cancellationToken = default)
+        => new("Bearer", await GetTokenAsync(cancellationToken));
+
+    public Task<string> GetTokenAsync(CancellationToken cancellationToken = default)
+    {
+        cancellationToken.ThrowIfCancellationRequested();
+        _token ??= "aad." + Convert.ToBase64String(Encoding.UTF8.GetBytes(Environment.UserName));
+        return Task.FromResult(_token);
+    }
+
+    public void ClearToken() => _token = null;
+}
