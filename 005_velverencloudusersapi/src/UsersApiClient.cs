@@ -1048,3 +1048,229 @@ namespace velveren.cloud.users.api
         _1 = 1,
     }
 }
+
+namespace velveren.cloud.users.api
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Net.Http;
+    using System.Threading;
+    using System.Threading.Tasks;
+    using Newtonsoft.Json;
+
+    /// <summary>
+    /// The users API's routes, relative to the client's BaseUrl. UsersApiClient calls them and the
+    /// cloud server in stubs/VelverenCloud serves them.
+    /// </summary>
+    public static class UsersRoutes
+    {
+        /// <summary>GET with the api-version query parameter: the customer's token as a JSON string.</summary>
+        public const string InternalToken = "api/users/customers/{customerId}/internal-token";
+    }
+
+    /// <summary>
+    /// Calls the users API at BaseUrl over the HttpClient it is given, whose default headers go
+    /// with every request. Only InternalTokenAsync has a caller in this program; the other members
+    /// throw NotImplementedException.
+    /// </summary>
+    public partial class UsersApiClient : IUsersApiClient
+    {
+        private readonly HttpClient _httpClient;
+
+        public UsersApiClient(string baseUrl, HttpClient httpClient)
+        {
+            BaseUrl = baseUrl;
+            _httpClient = httpClient;
+        }
+
+        public string BaseUrl { get; set; }
+
+        public Task<string> InternalTokenAsync(Guid customerId, string api_version)
+        {
+            return InternalTokenAsync(customerId, api_version, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// A response outside 2xx throws HttpRequestException with its status.
+        /// </summary>
+        public async Task<string> InternalTokenAsync(Guid customerId, string api_version, CancellationToken cancellationToken)
+        {
+            var url = BaseUrl.TrimEnd('/') + "/" + UsersRoutes.InternalToken.Replace("{customerId}", customerId.ToString())
+                + "?api-version=" + Uri.EscapeDataString(api_version ?? "");
+            using (var response = await _httpClient.GetAsync(url, cancellationToken).ConfigureAwait(false))
+            {
+                response.EnsureSuccessStatusCode();
+                return JsonConvert.DeserializeObject<string>(await response.Content.ReadAsStringAsync(cancellationToken).ConfigureAwait(false));
+            }
+        }
+
+        public Task<ICollection<AccessRequestModel>> GetAccessRequestsListAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<AccessRequestModel>> GetAccessRequestsListAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task ApproveAccessAsync(string api_version, ApproveAccessModel body) => throw new NotImplementedException();
+        public Task ApproveAccessAsync(string api_version, ApproveAccessModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task RequestUserAccessAsync(Guid customerId, string api_version, AccessRequestDto body) => throw new NotImplementedException();
+        public Task RequestUserAccessAsync(Guid customerId, string api_version, AccessRequestDto body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task RejectUserAccessAsync(string accessRequestId, string api_version, AccessRejectDto body) => throw new NotImplementedException();
+        public Task RejectUserAccessAsync(string accessRequestId, string api_version, AccessRejectDto body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task DeleteAccessAsync(string accessRequestId, string api_version) => throw new NotImplementedException();
+        public Task DeleteAccessAsync(string accessRequestId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task RenotifyAccessRequestAsync(Guid customerId, string api_version) => throw new NotImplementedException();
+        public Task RenotifyAccessRequestAsync(Guid customerId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task AccessRequestChangeRoleAsync(string api_version, AccessRequestChangeRoleModel body) => throw new NotImplementedException();
+        public Task AccessRequestChangeRoleAsync(string api_version, AccessRequestChangeRoleModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<IDictionary<string, string>> GetUnsubscribeTokensAsync(string userEmails, string api_version) => throw new NotImplementedException();
+        public Task<IDictionary<string, string>> GetUnsubscribeTokensAsync(string userEmails, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<string> InternalServiceTokenDeprecatedAsync(string apiKey64, string api_version) => throw new NotImplementedException();
+        public Task<string> InternalServiceTokenDeprecatedAsync(string apiKey64, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<string> InternalServiceTokenAsync(Guid customerId, string api_version) => throw new NotImplementedException();
+        public Task<string> InternalServiceTokenAsync(Guid customerId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<string> GetChildMspCustomerTokenAsync(Guid childCustomerId, string api_version) => throw new NotImplementedException();
+        public Task<string> GetChildMspCustomerTokenAsync(Guid childCustomerId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<string> GetAutomationTestsAccessTokenAsync(string api_version) => throw new NotImplementedException();
+        public Task<string> GetAutomationTestsAccessTokenAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ConnectPublisherResponseModel> ConnectPublisherAsync(string api_version, ConnectPublisherModel body) => throw new NotImplementedException();
+        public Task<ConnectPublisherResponseModel> ConnectPublisherAsync(string api_version, ConnectPublisherModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task RevokePublisherAsync(string connectionId, string api_version) => throw new NotImplementedException();
+        public Task RevokePublisherAsync(string connectionId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<GetPublisherAccessTokenResponseModel> PublisherTokenAsync(string api_version, GetPublisherAccessTokenRequestModel body) => throw new NotImplementedException();
+        public Task<GetPublisherAccessTokenResponseModel> PublisherTokenAsync(string api_version, GetPublisherAccessTokenRequestModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<RoleModel>> RolesAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<RoleModel>> RolesAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<RoleModel>> Internal_RolesAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<RoleModel>> Internal_RolesAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<bool> Check_PermissionsAsync(string permissions, string api_version) => throw new NotImplementedException();
+        public Task<bool> Check_PermissionsAsync(string permissions, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<GroupRoleDtoGroupsPaginationResponse> GetEntraGroupsRolesAsync(bool isActiveAssignment, string search, string nextPageToken, string api_version) => throw new NotImplementedException();
+        public Task<GroupRoleDtoGroupsPaginationResponse> GetEntraGroupsRolesAsync(bool isActiveAssignment, string search, string nextPageToken, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task CreateGroupRoleAsync(string api_version, IEnumerable<CreateGroupRoleRequest> body) => throw new NotImplementedException();
+        public Task CreateGroupRoleAsync(string api_version, IEnumerable<CreateGroupRoleRequest> body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<GroupMemberDtoGroupsPaginationResponse> GetGroupUsersAsync(string groupId, string nextPageToken, string api_version) => throw new NotImplementedException();
+        public Task<GroupMemberDtoGroupsPaginationResponse> GetGroupUsersAsync(string groupId, string nextPageToken, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<GroupRoleDto> ChangeGroupRoleAsync(string groupId, string api_version, IEnumerable<Guid> body) => throw new NotImplementedException();
+        public Task<GroupRoleDto> ChangeGroupRoleAsync(string groupId, string api_version, IEnumerable<Guid> body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task DeleteGroupRoleAsync(string groupId, string api_version) => throw new NotImplementedException();
+        public Task DeleteGroupRoleAsync(string groupId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task DeleteAllGroupsAsync(string api_version) => throw new NotImplementedException();
+        public Task DeleteAllGroupsAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<string>> GetAdminGroupsEmailsAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<string>> GetAdminGroupsEmailsAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<HeartbeatModel> GetHeartbeatAsync(string api_version) => throw new NotImplementedException();
+        public Task<HeartbeatModel> GetHeartbeatAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task AddTermsVersionAsync(string api_version, FileParameter file, string version, TermType? termType) => throw new NotImplementedException();
+        public Task AddTermsVersionAsync(string api_version, FileParameter file, string version, TermType? termType, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<string> GetInternalCustomerTokenAsync(Guid customerId, string api_version) => throw new NotImplementedException();
+        public Task<string> GetInternalCustomerTokenAsync(Guid customerId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<RoleModel>> GetImpersonatedMeAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<RoleModel>> GetImpersonatedMeAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<ScopeResponse>> GetAdminScopesAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<ScopeResponse>> GetAdminScopesAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<IDictionary<string, int>> GetUserCountAsync(string api_version, CountByCustomersRequestModel body) => throw new NotImplementedException();
+        public Task<IDictionary<string, int>> GetUserCountAsync(string api_version, CountByCustomersRequestModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task HardDeleteUserAsync(string userId, string api_version) => throw new NotImplementedException();
+        public Task HardDeleteUserAsync(string userId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<PublisherConnection>> GetCustomerPublisherLicensesAsync(string connectionIds, string api_version) => throw new NotImplementedException();
+        public Task<ICollection<PublisherConnection>> GetCustomerPublisherLicensesAsync(string connectionIds, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<GetCustomersWithUserInRoleModel> GetCustomersWithUserInRoleAsync(string api_version, UserInRoleExistsByCustomersRequestModel body) => throw new NotImplementedException();
+        public Task<GetCustomersWithUserInRoleModel> GetCustomersWithUserInRoleAsync(string api_version, UserInRoleExistsByCustomersRequestModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<InvitationModel>> GetInvitationsListAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<InvitationModel>> GetInvitationsListAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<Invitation> InviteUserAsync(string api_version, CreateInvitationModel body) => throw new NotImplementedException();
+        public Task<Invitation> InviteUserAsync(string api_version, CreateInvitationModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<AcceptInvitationResultModel> AcceptInviteAsync(string api_version, AcceptInvitationModel body) => throw new NotImplementedException();
+        public Task<AcceptInvitationResultModel> AcceptInviteAsync(string api_version, AcceptInvitationModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task DeleteInvitationAsync(string invitationId, string api_version) => throw new NotImplementedException();
+        public Task DeleteInvitationAsync(string invitationId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task ResendInvitationAsync(string invitationId, string api_version) => throw new NotImplementedException();
+        public Task ResendInvitationAsync(string invitationId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<string> GetInvitationLinkAsync(string invitationId, string api_version) => throw new NotImplementedException();
+        public Task<string> GetInvitationLinkAsync(string invitationId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<TenantResponseDto> GetCustomerTenantAsync(Guid customerId, string api_version) => throw new NotImplementedException();
+        public Task<TenantResponseDto> GetCustomerTenantAsync(Guid customerId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<RecoveryCompanyInfoDto> GetCustomerRecoveryInfoAsync(Guid customerId, string api_version) => throw new NotImplementedException();
+        public Task<RecoveryCompanyInfoDto> GetCustomerRecoveryInfoAsync(Guid customerId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task ClaimOwnershipRequestAsync(Guid customerId, string api_version, ClaimOwnershipRequestModel body) => throw new NotImplementedException();
+        public Task ClaimOwnershipRequestAsync(Guid customerId, string api_version, ClaimOwnershipRequestModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task GetLatestTermsVersionAsync(string api_version) => throw new NotImplementedException();
+        public Task GetLatestTermsVersionAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task GetLatestMspTermsVersionAsync(string api_version) => throw new NotImplementedException();
+        public Task GetLatestMspTermsVersionAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task SignUpAsync(string api_version, CreateUserModel body) => throw new NotImplementedException();
+        public Task SignUpAsync(string api_version, CreateUserModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task SignUpV2Async(string api_version, CreateEditUserModel body) => throw new NotImplementedException();
+        public Task SignUpV2Async(string api_version, CreateEditUserModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<CheckUserModel> CheckUserAsync(string api_version) => throw new NotImplementedException();
+        public Task<CheckUserModel> CheckUserAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<CheckUserModel> CheckUserV2Async(string api_version) => throw new NotImplementedException();
+        public Task<CheckUserModel> CheckUserV2Async(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<MeModel> MeAsync(string api_version) => throw new NotImplementedException();
+        public Task<MeModel> MeAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task UpdateUserAsync(string api_version, CreateEditUserModel body) => throw new NotImplementedException();
+        public Task UpdateUserAsync(string api_version, CreateEditUserModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<UserModel>> GetUsersListAsync(bool? directUsersOnly, string api_version) => throw new NotImplementedException();
+        public Task<ICollection<UserModel>> GetUsersListAsync(bool? directUsersOnly, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<UserModelBase>> GetAllUsersInfoListAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<UserModelBase>> GetAllUsersInfoListAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task DeleteUserAsync(string userId, string api_version) => throw new NotImplementedException();
+        public Task DeleteUserAsync(string userId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task ChangeRoleAsync(string api_version, ChangeRoleModel body) => throw new NotImplementedException();
+        public Task ChangeRoleAsync(string api_version, ChangeRoleModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task AddCustomerAsync(string api_version, AddCustomerModel body) => throw new NotImplementedException();
+        public Task AddCustomerAsync(string api_version, AddCustomerModel body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<CurrentCustomerV2ResponseDto> CreateCustomerAsync(string api_version, CreateCustomerDTO body) => throw new NotImplementedException();
+        public Task<CurrentCustomerV2ResponseDto> CreateCustomerAsync(string api_version, CreateCustomerDTO body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task DeleteCustomerAsync(string api_version) => throw new NotImplementedException();
+        public Task DeleteCustomerAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<CurrentCustomerV2ResponseDto> CreateCustomerWithMspInviteAsync(string api_version, CreateCustomerAndApplyMspInviteDto body) => throw new NotImplementedException();
+        public Task<CurrentCustomerV2ResponseDto> CreateCustomerWithMspInviteAsync(string api_version, CreateCustomerAndApplyMspInviteDto body, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task AcceptTermsAsync(string api_version) => throw new NotImplementedException();
+        public Task AcceptTermsAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task AcceptMspTermsAsync(string api_version) => throw new NotImplementedException();
+        public Task AcceptMspTermsAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<MeModel> MeByAADTokenAsync(Guid customerId, string api_version) => throw new NotImplementedException();
+        public Task<MeModel> MeByAADTokenAsync(Guid customerId, string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+        public Task<ICollection<UserModel>> GetActiveUsersAsync(string api_version) => throw new NotImplementedException();
+        public Task<ICollection<UserModel>> GetActiveUsersAsync(string api_version, CancellationToken cancellationToken) => throw new NotImplementedException();
+    }
+
+    // The types the interface names; nothing in this program reads them.
+    public partial class AcceptInvitationModel { }
+    public partial class AcceptInvitationResultModel { }
+    public partial class AccessRejectDto { }
+    public partial class AccessRequestChangeRoleModel { }
+    public partial class AccessRequestDto { }
+    public partial class AccessRequestModel { }
+    public partial class AddCustomerModel { }
+    public partial class ApproveAccessModel { }
+    public partial class ChangeRoleModel { }
+    public partial class CheckUserModel { }
+    public partial class ClaimOwnershipRequestModel { }
+    public partial class ConnectPublisherModel { }
+    public partial class ConnectPublisherResponseModel { }
+    public partial class CountByCustomersRequestModel { }
+    public partial class CreateCustomerAndApplyMspInviteDto { }
+    public partial class CreateCustomerDTO { }
+    public partial class CreateEditUserModel { }
+    public partial class CreateGroupRoleRequest { }
+    public partial class CreateInvitationModel { }
+    public partial class CreateUserModel { }
+    public partial class CurrentCustomerV2ResponseDto { }
+    public partial class FileParameter { }
+    public partial class GetCustomersWithUserInRoleModel { }
+    public partial class GetPublisherAccessTokenRequestModel { }
+    public partial class GetPublisherAccessTokenResponseModel { }
+    public partial class GroupMemberDtoGroupsPaginationResponse { }
+    public partial class GroupRoleDto { }
+    public partial class GroupRoleDtoGroupsPaginationResponse { }
+    public partial class HeartbeatModel { }
+    public partial class Invitation { }
+    public partial class InvitationModel { }
+    public partial class MeModel { }
+    public partial class PublisherConnection { }
+    public partial class RecoveryCompanyInfoDto { }
+    public partial class RoleModel { }
+    public partial class ScopeResponse { }
+    public partial class TenantResponseDto { }
+    public partial class UserInRoleExistsByCustomersRequestModel { }
+    public partial class UserModel { }
+    public partial class UserModelBase { }
+}
