@@ -1,8 +1,7 @@
 // Stand-in for the Microsoft Entra ID sign-in, which is not rebuilt here. It signs in the current
-// OS user without a dialog and issues the bearer token "aad.<Base64 of the user name>", which the
-// cloud server stand-in (stubs/VelverenCloud) reads back as that user. Compiled into 004.
+// OS user without a dialog and issues the bearer token "aad:<user name>", which the cloud server
+// stand-in (stubs/VelverenCloud) reads back as that user. Compiled into 004.
 using System.Net.Http.Headers;
-using System.Text;
 
 namespace velveren.appcatbroker.sdk.Providers;
 
@@ -19,7 +18,7 @@ internal class AadTokenProvider : ITokenProviderBase
     public Task<string> GetTokenAsync(CancellationToken cancellationToken = default)
     {
         cancellationToken.ThrowIfCancellationRequested();
-        _token ??= "aad." + Convert.ToBase64String(Encoding.UTF8.GetBytes(Environment.UserName));
+        _token ??= "aad:" + Environment.UserName;
         return Task.FromResult(_token);
     }
 

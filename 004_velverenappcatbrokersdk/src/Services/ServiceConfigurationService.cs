@@ -37,7 +37,7 @@ internal class ServiceConfigurationService : IServiceConfigurationService
 
             // Each entry pairs a log name with the company's URL and the setter that applies it;
             // the Customers URL goes to the geolocation service.
-            var serviceConfigs = new[]
+            var serviceConfigs = new (string, string?, Action<string>)[]
             {
                 ("AppCat Broker", selectedCompany.AppCatBrokerUrl, _appCatService.SetBaseUri),
                 ("Users", selectedCompany.UsersUrl, _usersService.SetBaseUri),
