@@ -25,7 +25,6 @@ public static class AppCatBrokerSdkServiceCollectionExtensions
         ArgumentNullException.ThrowIfNull(configuration);
 
         services.AddLogging();
-        services.AddOptions();
         services.TryAddSingleton(configuration);
         services.Configure<AppCatBrokerSdkConfig>(configuration.GetSection(nameof(AppCatBrokerSdkConfig)));
 

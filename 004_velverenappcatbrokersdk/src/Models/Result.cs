@@ -5,7 +5,7 @@ namespace velveren.appcatbroker.sdk.Models;
 /// </summary>
 public class Result
 {
-    protected Result(bool isSuccess, Error? error)
+    protected Result(bool isSuccess, Error error)
     {
         IsSuccess = isSuccess;
         Error = error;
@@ -18,9 +18,9 @@ public class Result
     /// <summary>
     /// The error of a failed result; null on success.
     /// </summary>
-    public Error? Error { get; }
+    public Error Error { get; }
 
-    public static Result Success() => new(true, null);
+    public static Result Success() => new(true, null!);
 
     public static Result Failure(Error error) => new(false, error ?? throw new ArgumentNullException(nameof(error)));
 }
@@ -30,7 +30,7 @@ public class Result
 /// </summary>
 public class Result<T> : Result
 {
-    private Result(bool isSuccess, T? value, Error? error) : base(isSuccess, error)
+    private Result(bool isSuccess, T value, Error error) : base(isSuccess, error)
     {
         Value = value;
     }
@@ -38,11 +38,11 @@ public class Result<T> : Result
     /// <summary>
     /// The value of a successful result; default on failure.
     /// </summary>
-    public T? Value { get; }
+    public T Value { get; }
 
-    public static Result<T> Success(T value) => new(true, value, null);
+    public static Result<T> Success(T value) => new(true, value, null!);
 
-    public static new Result<T> Failure(Error error) => new(false, default, error ?? throw new ArgumentNullException(nameof(error)));
+    public static new Result<T> Failure(Error error) => new(false, default!, error ?? throw new ArgumentNullException(nameof(error)));
 
     /// <summary>
     /// Runs the action with the value when successful and returns this result unchanged.
@@ -51,7 +51,7 @@ public class Result<T> : Result
     {
         if (IsSuccess)
         {
-            action(Value!);
+            action(Value);
         }
 
         return this;
@@ -64,18 +64,18 @@ public class Result<T> : Result
     {
         if (IsFailure)
         {
-            action(Error!);
+            action(Error);
         }
 
         return this;
     }
 
     public TOut Match<TOut>(Func<T, TOut> onSuccess, Func<Error, TOut> onFailure)
-        => IsSuccess ? onSuccess(Value!) : onFailure(Error!);
+        => IsSuccess ? onSuccess(Value) : onFailure(Error);
 
     /// <summary>
     /// Chains the next step on success; a failure is passed on without running it.
     /// </summary>
     public async Task<Result<TOut>> BindAsync<TOut>(Func<T, Task<Result<TOut>>> next)
-        => IsSuccess ? await next(Value!) : Result<TOut>.Failure(Error!);
+        => IsSuccess ? await next(Value) : Result<TOut>.Failure(Error);
 }
