@@ -2,7 +2,16 @@ using System;
 using System.IO;
 using System.Linq;
 using MasterPackager.CLBase;
+using MasterPackager.Commons;
+using MasterPackager.Licensing;
 using MasterPackager.Logging;
+using MasterPackager.Msi.Builder;
+using MasterPackager.Suite.Telemetry;
+using MasterRepackager;
+using MasterRepackager.Config;
+using MasterRepackager.Exclusions;
+using MasterRepackager.Services;
+using MasterRepackager.Snapshots;
 
 namespace MasterRepackagerCL
 {
@@ -49,6 +58,18 @@ namespace MasterRepackagerCL
 
         private static void RegisterDependencies()
         {
+            DependencyManager.Register(new FileDiffCollector());
+            DependencyManager.Register(new RegistryDiffCollector());
+            DependencyManager.Register(new FileSystemExclusionConfig(Path.Combine(AppContext.BaseDirectory, "FileSystemExclusions.txt")));
+            DependencyManager.Register(new RegistryExclusionConfig(Path.Combine(AppContext.BaseDirectory, "RegistryExclusions.txt")));
+            DependencyManager.Register(new MsiBuilder());
+            DependencyManager.Register(new TelemetryProvider());
+            var filesAndDirectories = new MrpFilesAndDirectories();
+            DependencyManager.Register(filesAndDirectories);
+            DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
+            var settings = MrpAppSettingsConfig.Load(Path.Combine(AppContext.BaseDirectory, "MrpAppSettings.json"));
+            DependencyManager.Register(settings);
+            DependencyManager.Register(new SnapshotCapturingEngine(settings));
         }
     }
 }
