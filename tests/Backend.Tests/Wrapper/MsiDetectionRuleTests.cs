@@ -1,4 +1,8 @@
+using System;
+using System.IO;
 using System.Threading.Tasks;
+using Backend.Tests.Capture;
+using MasterPackager.Database;
 using MasterWrapper.UI.Detection;
 using Microsoft.UI.Xaml.Controls;
 using Xunit;
@@ -7,6 +11,7 @@ using MDR = MasterPackager.AppDeployToolkit.Detection.MsiDetectionRule;
 
 namespace Backend.Tests.Wrapper
 {
+    [Collection("mrp")]
     public class MsiDetectionRuleTests
     {
         private const string ProductCode = "{6F1C2B7E-3A4D-4E5F-8A9B-0C1D2E3F4A5B}";
@@ -40,6 +45,45 @@ namespace Backend.Tests.Wrapper
             rule.ProductVersion = "1.2.0";
             await rule.SaveCommand.ExecuteAsync(null);
             Assert.False(rule.HasErrors);
+        }
+
+        [Fact]
+        public async Task BrowseMsiFileReadsProductCodeAndVersionFromTheMsiThatMrpBuilt()
+        {
+            // In the user's home: the shipped exclusions leave the temp folder out of snapshots. The
+            // build's telemetry goes to the application-data folder, here inside root.
+            var root = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "mrp-wrapper-" + Guid.NewGuid().ToString("N"))).FullName;
+            var configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
+            try
+            {
+                var app = Directory.CreateDirectory(Path.Combine(root, "app")).FullName;
+                var registryFile = Path.Combine(root, "registry.reg");
+                File.WriteAllText(registryFile, "Windows Registry Editor Version 5.00\r\n");
+                using (new MrpSettings(root, app, registryFile))
+                {
+                    Assert.Equal(0, Mrp.Run("capture", Path.Combine(root, "first.mrps")).ExitCode);
+                    File.WriteAllText(Path.Combine(app, "app.exe"), "app");
+                    Assert.Equal(0, Mrp.Run("capture", Path.Combine(root, "second.mrps")).ExitCode);
+                }
+                var msiPath = Path.Combine(root, "out", "app.msi");
+                Assert.Equal(0, Mrp.Run("build", "-FirstSnapshot", Path.Combine(root, "first.mrps"), "-SecondSnapshot", Path.Combine(root, "second.mrps"), "-outside", "-x64", "-MsiPath", msiPath).ExitCode);
+                var builtProductCode = MsiDatabase.Open(msiPath).FindTable("Property").FindRows().Where("Property", "ProductCode").GetSingleResult()["Value"].ValueAsString();
+
+                var dialogs = new DialogManagerDouble(pickedPath: msiPath);
+                var rule = new MsiDetectionRule(dialogs) { ProductVersion = "9.9" };
+                await rule.BrowseMsiFileCommand.ExecuteAsync(null);
+
+                Assert.Equal(".msi", dialogs.PickedExtension);
+                Assert.True(Guid.TryParse(rule.ProductCode, out _));
+                Assert.Equal(builtProductCode, rule.ProductCode);
+                Assert.Equal("1.0.0", rule.ProductVersion);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+                Directory.Delete(root, true);
+            }
         }
 
         [Fact]
