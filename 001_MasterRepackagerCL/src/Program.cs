@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using MasterPackager.CLBase;
+using MasterPackager.Commons;
 using MasterPackager.Logging;
+using MasterPackager.Templates;
 
 namespace MasterRepackagerCL
 {
@@ -49,6 +51,8 @@ namespace MasterRepackagerCL
 
         private static void RegisterDependencies()
         {
+            DependencyManager.Register(new TemplateManager(Path.Combine(AppContext.BaseDirectory, "TemplateSettings.json")));
+            DependencyManager.Register(new TemplateService());
         }
     }
 }
