@@ -3,8 +3,10 @@ using System.IO;
 using System.Linq;
 using MasterPackager.CLBase;
 using MasterPackager.Commons;
+using MasterPackager.Licensing;
 using MasterPackager.Logging;
 using MasterPackager.Templates;
+using MasterRepackager;
 
 namespace MasterRepackagerCL
 {
@@ -51,6 +53,9 @@ namespace MasterRepackagerCL
 
         private static void RegisterDependencies()
         {
+            var filesAndDirectories = new MrpFilesAndDirectories();
+            DependencyManager.Register(filesAndDirectories);
+            DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
             DependencyManager.Register(new TemplateManager(Path.Combine(AppContext.BaseDirectory, "TemplateSettings.json")));
             DependencyManager.Register(new TemplateService());
         }
