@@ -5,8 +5,12 @@ using MasterPackager.CLBase;
 using MasterPackager.Commons;
 using MasterPackager.Licensing;
 using MasterPackager.Logging;
+using MasterPackager.Msi.Builder;
+using MasterPackager.Suite.Telemetry;
 using MasterPackager.Templates;
 using MasterRepackager;
+using MasterRepackager.Exclusions;
+using MasterRepackager.Services;
 
 namespace MasterRepackagerCL
 {
@@ -53,6 +57,12 @@ namespace MasterRepackagerCL
 
         private static void RegisterDependencies()
         {
+            DependencyManager.Register(new FileDiffCollector());
+            DependencyManager.Register(new RegistryDiffCollector());
+            DependencyManager.Register(new FileSystemExclusionConfig(Path.Combine(AppContext.BaseDirectory, "FileSystemExclusions.txt")));
+            DependencyManager.Register(new RegistryExclusionConfig(Path.Combine(AppContext.BaseDirectory, "RegistryExclusions.txt")));
+            DependencyManager.Register(new MsiBuilder());
+            DependencyManager.Register(new TelemetryProvider());
             var filesAndDirectories = new MrpFilesAndDirectories();
             DependencyManager.Register(filesAndDirectories);
             DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
