@@ -9,8 +9,10 @@ using MasterPackager.Msi.Builder;
 using MasterPackager.Suite.Telemetry;
 using MasterPackager.Templates;
 using MasterRepackager;
+using MasterRepackager.Config;
 using MasterRepackager.Exclusions;
 using MasterRepackager.Services;
+using MasterRepackager.Snapshots;
 
 namespace MasterRepackagerCL
 {
@@ -68,6 +70,9 @@ namespace MasterRepackagerCL
             DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
             DependencyManager.Register(new TemplateManager(Path.Combine(AppContext.BaseDirectory, "TemplateSettings.json")));
             DependencyManager.Register(new TemplateService());
+            var settings = MrpAppSettingsConfig.Load(Path.Combine(AppContext.BaseDirectory, "MrpAppSettings.json"));
+            DependencyManager.Register(settings);
+            DependencyManager.Register(new SnapshotCapturingEngine(settings));
         }
     }
 }
