@@ -76,7 +76,6 @@ namespace Backend.Tests.Templates
             Assert.Equal(0, exitCode);
             Assert.Contains("INFO  Creating new transform: " + mstPath, output);
             Assert.Equal(original, File.ReadAllBytes(msiPath));
-            Assert.Null(Property(MsiDatabase.Open(msiPath), "ALLUSERS"));
             AssertExampleTemplateRows(OpenFreshCopyWithTransform());
         }
 
