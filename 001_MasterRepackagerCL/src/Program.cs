@@ -7,6 +7,7 @@ using MasterPackager.Licensing;
 using MasterPackager.Logging;
 using MasterPackager.Msi.Builder;
 using MasterPackager.Suite.Telemetry;
+using MasterPackager.Templates;
 using MasterRepackager;
 using MasterRepackager.Config;
 using MasterRepackager.Exclusions;
@@ -67,6 +68,8 @@ namespace MasterRepackagerCL
             var filesAndDirectories = new MrpFilesAndDirectories();
             DependencyManager.Register(filesAndDirectories);
             DependencyManager.Register(new LicenseManager(filesAndDirectories.AppDataLicensePath, filesAndDirectories.BaseLicenseFilePath));
+            DependencyManager.Register(new TemplateManager(Path.Combine(AppContext.BaseDirectory, "TemplateSettings.json")));
+            DependencyManager.Register(new TemplateService());
             var settings = MrpAppSettingsConfig.Load(Path.Combine(AppContext.BaseDirectory, "MrpAppSettings.json"));
             DependencyManager.Register(settings);
             DependencyManager.Register(new SnapshotCapturingEngine(settings));
