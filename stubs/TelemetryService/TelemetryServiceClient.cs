@@ -10,7 +10,7 @@ namespace TelemetryService
     {
         public static void Send(string eventJson)
         {
-            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MasterPackager");
+            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "MasterPackager");
             Directory.CreateDirectory(folder);
             File.AppendAllText(Path.Combine(folder, "telemetry.jsonl"), eventJson + Environment.NewLine);
         }
