@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Backend.Tests.Capture;
 using MasterRepackagerCL;
 using Xunit;
 
@@ -29,6 +30,24 @@ namespace Backend.Tests
                     Console.SetOut(original);
                 }
             }
+        }
+
+        /// <summary>
+        /// Captures the app folder and the registry file into snapshotDir before and after the
+        /// change, and gives the two snapshots' paths.
+        /// </summary>
+        public static (string First, string Second) CaptureAround(string snapshotDir, string app, string registryFile, Action change)
+        {
+            var first = Path.Combine(snapshotDir, "first.mrps");
+            var second = Path.Combine(snapshotDir, "second.mrps");
+            using (new MrpSettings(snapshotDir, app, registryFile))
+            {
+                Assert.Equal(0, Run("capture", first).ExitCode);
+                change();
+                Assert.Equal(0, Run("capture", second).ExitCode);
+            }
+
+            return (first, second);
         }
     }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using Backend.Tests.Capture;
 using MasterPackager.Commons;
 using MasterPackager.Database;
 using MasterPackager.Msi.Builder;
@@ -211,16 +210,7 @@ namespace Backend.Tests.Build
 
         private (string First, string Second) CaptureAround(Action change)
         {
-            var first = Path.Combine(root, "snapshots", "first.mrps");
-            var second = Path.Combine(root, "snapshots", "second.mrps");
-            using (new MrpSettings(Path.Combine(root, "snapshots"), app, registryFile))
-            {
-                Assert.Equal(0, Mrp.Run("capture", first).ExitCode);
-                change();
-                Assert.Equal(0, Mrp.Run("capture", second).ExitCode);
-            }
-
-            return (first, second);
+            return Mrp.CaptureAround(Path.Combine(root, "snapshots"), app, registryFile, change);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Backend.Tests.Capture;
 using MasterPackager.Database;
 using Xunit;
 
@@ -34,14 +33,7 @@ namespace Backend.Tests.Templates
             var app = Directory.CreateDirectory(Path.Combine(root, "app")).FullName;
             var registryFile = Path.Combine(root, "registry.reg");
             File.WriteAllText(registryFile, string.Empty);
-            var first = Path.Combine(root, "first.mrps");
-            var second = Path.Combine(root, "second.mrps");
-            using (new MrpSettings(Path.Combine(root, "snapshots"), app, registryFile))
-            {
-                Assert.Equal(0, Mrp.Run("capture", first).ExitCode);
-                File.WriteAllText(Path.Combine(app, "app.exe"), "app");
-                Assert.Equal(0, Mrp.Run("capture", second).ExitCode);
-            }
+            var (first, second) = Mrp.CaptureAround(Path.Combine(root, "snapshots"), app, registryFile, () => File.WriteAllText(Path.Combine(app, "app.exe"), "app"));
 
             msiPath = Path.Combine(root, "out", "app.msi");
             mstPath = Path.Combine(root, "out", "app.mst");
