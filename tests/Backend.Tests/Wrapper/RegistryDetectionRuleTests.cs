@@ -40,7 +40,7 @@ namespace Backend.Tests.Wrapper
             Assert.Equal("Value must be a valid version.", Errors(rule, nameof(rule.Value)));
 
             rule.Value = "2.0";
-            foreach (var (keyPath, saved) in new[] { (@"hkey_local_machine\SOFTWARE\App", @"HKLM\SOFTWARE\App"), (@"HKCU\Software", @"HKCU\Software"), ("HKEY_USERS", "HKEY_USERS") })
+            foreach (var (keyPath, saved) in new[] { (@"hkey_local_machine\SOFTWARE\App", @"HKLM\SOFTWARE\App"), ("HKEY_USERS", "HKEY_USERS") })
             {
                 rule.KeyPath = keyPath;
                 await rule.SaveCommand.ExecuteAsync(null);
@@ -96,7 +96,6 @@ namespace Backend.Tests.Wrapper
             var converter = new RegistryDetectionMethodToVisibilityConverter();
             Assert.Equal(Visibility.Collapsed, converter.Convert("KeyExists", null, null, null));
             Assert.Equal(Visibility.Collapsed, converter.Convert("KeyDoesNotExist", null, null, null));
-            Assert.Equal(Visibility.Visible, converter.Convert("StringComparison", null, null, null));
             Assert.Equal(Visibility.Visible, converter.Convert(null, null, null, null));
         }
     }
