@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using Backend.Tests.Capture;
 using MasterPackager.Database;
 using MasterWrapper.UI.Detection;
 using Microsoft.UI.Xaml.Controls;
@@ -60,14 +59,9 @@ namespace Backend.Tests.Wrapper
                 var app = Directory.CreateDirectory(Path.Combine(root, "app")).FullName;
                 var registryFile = Path.Combine(root, "registry.reg");
                 File.WriteAllText(registryFile, "Windows Registry Editor Version 5.00\r\n");
-                using (new MrpSettings(root, app, registryFile))
-                {
-                    Assert.Equal(0, Mrp.Run("capture", Path.Combine(root, "first.mrps")).ExitCode);
-                    File.WriteAllText(Path.Combine(app, "app.exe"), "app");
-                    Assert.Equal(0, Mrp.Run("capture", Path.Combine(root, "second.mrps")).ExitCode);
-                }
+                var (first, second) = Mrp.CaptureAround(root, app, registryFile, () => File.WriteAllText(Path.Combine(app, "app.exe"), "app"));
                 var msiPath = Path.Combine(root, "out", "app.msi");
-                Assert.Equal(0, Mrp.Run("build", "-FirstSnapshot", Path.Combine(root, "first.mrps"), "-SecondSnapshot", Path.Combine(root, "second.mrps"), "-outside", "-x64", "-MsiPath", msiPath).ExitCode);
+                Assert.Equal(0, Mrp.Run("build", "-FirstSnapshot", first, "-SecondSnapshot", second, "-outside", "-x64", "-MsiPath", msiPath).ExitCode);
                 var builtProductCode = MsiDatabase.Open(msiPath).FindTable("Property").FindRows().Where("Property", "ProductCode").GetSingleResult()["Value"].ValueAsString();
 
                 var dialogs = new DialogManagerDouble(pickedPath: msiPath);
