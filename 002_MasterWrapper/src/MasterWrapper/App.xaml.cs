@@ -1,11 +1,13 @@
 using MasterPackager.WinUI.Commons.Dialogs;
+using MasterWrapper.UI.Detection;
 using MasterWrapper.UI.General;
 using Microsoft.UI.Xaml;
 
 namespace MasterWrapper;
 
 /// <summary>
-/// The program's start: one window showing GeneralPage. Compiled on Windows only, with its XAML.
+/// The program's start: one window showing GeneralPage, which lists and edits the detection rules.
+/// Compiled on Windows only, with its XAML.
 /// </summary>
 public partial class App : Application
 {
@@ -21,8 +23,9 @@ public partial class App : Application
 
     protected override void OnLaunched(LaunchActivatedEventArgs args)
     {
-        var window = new Window { Title = "MasterWrapper", Content = new GeneralPage() };
+        var window = new Window { Title = "MasterWrapper" };
         DialogManager = new DialogManager(window);
+        window.Content = new GeneralPage { ViewModel = new DetectionRulesViewModel(DialogManager) };
         window.Activate();
     }
 }

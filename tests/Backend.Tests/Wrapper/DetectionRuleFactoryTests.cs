@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using MasterWrapper.UI.Detection;
+using Microsoft.UI.Xaml.Controls;
 using Xunit;
 using FDR = MasterPackager.AppDeployToolkit.Detection.FileDetectionRule;
 using MDR = MasterPackager.AppDeployToolkit.Detection.MsiDetectionRule;
@@ -21,6 +25,24 @@ namespace Backend.Tests.Wrapper
             Assert.Equivalent(file, Assert.IsType<FileDetectionRule>(files.Create(file)).ToPackageInfoDetectionRule());
             Assert.Equivalent(msi, Assert.IsType<MsiDetectionRule>(msis.Create(msi)).ToPackageInfoDetectionRule());
             Assert.IsType<MsiDetectionRule>(msis.Create());
+        }
+
+        [Fact]
+        public async Task ThePageAddsOneRuleOfEachKindThatEditsInTheAppsDialogs()
+        {
+            var shown = new List<object>();
+            var page = new DetectionRulesViewModel(new DialogManagerDouble(content => { shown.Add(content); return ContentDialogResult.None; }));
+
+            page.AddFileRuleCommand.Execute(null);
+            page.AddMsiRuleCommand.Execute(null);
+            page.AddRegistryRuleCommand.Execute(null);
+            foreach (var rule in page.Rules)
+            {
+                await rule.EditCommand.ExecuteAsync(null);
+            }
+
+            Assert.Equal(["File", "MSI Product Code", "Registry"], page.Rules.Select(rule => rule.DisplayValue));
+            Assert.Equal([typeof(FileDetectionRule), typeof(MsiDetectionRule), typeof(RegistryDetectionRule)], shown.Select(content => content.GetType()));
         }
     }
 }

@@ -16,6 +16,11 @@ public class DialogManager(Window window) : IDialogManager
         {
             XamlRoot = window.Content.XamlRoot,
             Content = content,
+            // The main window's content keeps one DataTemplate for each kind of content, keyed by
+            // the content's type name.
+            ContentTemplate = ((FrameworkElement)window.Content).Resources.TryGetValue(content.GetType().Name, out var template)
+                ? (DataTemplate)template
+                : null,
             PrimaryButtonText = "OK",
             CloseButtonText = "Cancel",
             DefaultButton = ContentDialogButton.Primary
