@@ -64,42 +64,48 @@ namespace MasterRepackagerCL
             Logger.Info($"Opening database: {msiPath}");
             MsiDatabaseManager.OpenDatabase(msiPath);
 
-            var newMstCreated = false;
-            var mstPath = this.GetMstPath(args);
-            // Without -MstPath, changes are saved directly into the MSI. An existing MST is
-            // applied, and a missing one is created as a new transform.
-            if (StringExtensions.IsNotEmpty(mstPath))
+            try
             {
-                if (File.Exists(mstPath))
+                var newMstCreated = false;
+                var mstPath = this.GetMstPath(args);
+                // Without -MstPath, changes are saved directly into the MSI. An existing MST is
+                // applied, and a missing one is created as a new transform.
+                if (StringExtensions.IsNotEmpty(mstPath))
                 {
-                    Logger.Info($"Applying transform: {mstPath}");
-                    MsiDatabaseManager.GetDatabase().ApplyTransform(mstPath);
+                    if (File.Exists(mstPath))
+                    {
+                        Logger.Info($"Applying transform: {mstPath}");
+                        MsiDatabaseManager.GetDatabase().ApplyTransform(mstPath);
+                    }
+                    else
+                    {
+                        newMstCreated = true;
+                        Logger.Info($"Creating new transform: {mstPath}");
+                        MsiDatabaseManager.GetDatabase().CreateNewTransform(mstPath);
+                    }
                 }
-                else
+
+                foreach (var template in templatesList)
                 {
-                    newMstCreated = true;
-                    Logger.Info($"Creating new transform: {mstPath}");
-                    MsiDatabaseManager.GetDatabase().CreateNewTransform(mstPath);
+                    Logger.Info($"Applying template: {template.TemplateName}");
+                    templateService.ApplyTemplate(template);
+                    Logger.Info($"Template applied successfully: {template.TemplateName}");
                 }
-            }
 
-            foreach (var template in templatesList)
+                // A newly created transform with no changes is treated as an error. An existing
+                // transform, or the MSI itself, may be saved unchanged.
+                if (!MsiDatabaseManager.GetDatabase().HasPendingChanges && newMstCreated)
+                {
+                    throw new Exception("Failed to generate transform. No changes identified after applying templates");
+                }
+
+                Logger.Info($"Closing database: {msiPath}");
+                MsiDatabaseManager.GetDatabase().Save();
+            }
+            finally
             {
-                Logger.Info($"Applying template: {template.TemplateName}");
-                templateService.ApplyTemplate(template);
-                Logger.Info($"Template applied successfully: {template.TemplateName}");
+                MsiDatabaseManager.CloseDatabase();
             }
-
-            // A newly created transform with no changes is treated as an error. An existing
-            // transform, or the MSI itself, may be saved unchanged.
-            if (!MsiDatabaseManager.GetDatabase().HasPendingChanges && newMstCreated)
-            {
-                throw new Exception("Failed to generate transform. No changes identified after applying templates");
-            }
-
-            Logger.Info($"Closing database: {msiPath}");
-            MsiDatabaseManager.GetDatabase().Save();
-            MsiDatabaseManager.CloseDatabase();
         }
 
         private string GetMsiPath(string[] args)

@@ -158,7 +158,7 @@ namespace MasterRepackagerCL
 
             try
             {
-                using (var file = File.Open(path, FileMode.Open))
+                using (var file = File.OpenRead(path))
                 {
                     return Serializer.Deserialize<Snapshot>(file);
                 }

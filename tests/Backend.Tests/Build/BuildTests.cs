@@ -64,6 +64,8 @@ namespace Backend.Tests.Build
                 File.AppendAllText(registryFile, "\"Count\"=dword:0000000a\r\n\"Name\"=\"#hash\"\r\n\"Data\"=hex:0a,0b\r\n");
             });
             var msiPath = Path.Combine(root, "out", "app.msi");
+            // Another reader holds the first snapshot open; the build only reads it.
+            using var reader = File.OpenRead(first);
 
             var (exitCode, output) = Mrp.Run("build", "-FirstSnapshot", first, "-SecondSnapshot", second, buildMethod, platform, "-MsiPath", msiPath);
 
