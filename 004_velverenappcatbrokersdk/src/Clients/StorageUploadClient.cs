@@ -153,7 +153,7 @@ internal class StorageUploadClient : IStorageUploadClient
             using var timeoutCts = new CancellationTokenSource(uploadOptions.Timeout);
             using var combinedCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, timeoutCts.Token);
 
-            var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, combinedCts.Token);
+            using var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, combinedCts.Token);
             await HttpHelper.ValidateResponseAsync(response, $"single file upload for {fileHashes.FileName}", combinedCts.Token);
 
             // Report completion
@@ -423,7 +423,7 @@ internal class StorageUploadClient : IStorageUploadClient
         using var timeoutCts = new CancellationTokenSource(timeout);
         using var combinedCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, timeoutCts.Token);
 
-        var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, combinedCts.Token);
+        using var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, combinedCts.Token);
         await HttpHelper.ValidateResponseAsync(response, $"chunk {chunkIndex + 1}/{totalChunks} upload for file {relativeFilePath}", combinedCts.Token);
 
         _logger.LogDebug("Successfully uploaded chunk {ChunkIndex}/{TotalChunks} for file {RelativeFilePath}",
@@ -465,7 +465,7 @@ internal class StorageUploadClient : IStorageUploadClient
         using var timeoutCts = new CancellationTokenSource(timeout);
         using var combinedCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, timeoutCts.Token);
 
-        var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, combinedCts.Token);
+        using var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, combinedCts.Token);
         await HttpHelper.ValidateResponseAsync(response, $"upload completion for file {fileHashes.RelativePath}", combinedCts.Token);
 
         _logger.LogInformation("Successfully completed upload for file {RelativeFilePath}", fileHashes.RelativePath);

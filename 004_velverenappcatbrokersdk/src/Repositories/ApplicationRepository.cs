@@ -194,7 +194,7 @@ internal class ApplicationRepository : IApplicationRepository
             {
                 // The icon is optional. A failed result or an exception from the upload is only
                 // logged as a warning and IconUrl stays unset, so the completion request is still
-                // built without an icon.
+                // built without an icon; a cancellation stops the build below.
                 try
                 {
                     var iconResult = await _storeService.UploadIconAsync(metadata.IconPath, company, cancellationToken);
@@ -209,6 +209,7 @@ internal class ApplicationRepository : IApplicationRepository
                 {
                     _logger.LogWarning(iconEx, "Icon upload failed, proceeding without icon");
                 }
+                cancellationToken.ThrowIfCancellationRequested();
             }
 
             // Runs after the icon step so the returned request carries IconUrl when the upload
@@ -223,9 +224,8 @@ internal class ApplicationRepository : IApplicationRepository
         catch (Exception ex)
         {
             _logger.LogError(ex, "Failed to build application completion request");
-            // Cancellation passed into the icon upload surfaces as OperationCanceledException only
-            // when it escapes the inner catch; the inner catch logs every exception and continues
-            // instead.
+            // Cancellation during the icon upload surfaces here as OperationCanceledException once
+            // the icon step has logged it.
             var error = ex switch
             {
                 DirectoryNotFoundException => Error.ValidationError("Application folder not found"),

@@ -1,7 +1,13 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.Extensions.Logging.Abstractions;
 using velveren.appcatbroker.client;
+using velveren.appcatbroker.sdk.Clients;
+using velveren.appcatbroker.sdk.Models;
 using Xunit;
 
 namespace Backend.Tests.Sdk
@@ -74,6 +80,51 @@ namespace Backend.Tests.Sdk
             AssertValidation(await Broker.GetApplicationDetailsAsync(Guid.Empty), "cannot be empty");
             Assert.Equal("NOT_FOUND", (await Broker.GetApplicationDetailsAsync(Guid.NewGuid())).Error.Code);
             AssertValidation(await UpdateAsync(Guid.NewGuid(), MakeFolder(("setup.exe", 10)), "setup.exe"), "current application details");
+        }
+    
+
+        [Fact]
+        public async Task StorageUploadClient_DisposesEveryResponseOfAChunkedUpload()
+        {
+            var path = Path.Combine(MakeFolder(("large.cab", 32 * 1024 * 1024 + 1)), "large.cab");
+            var handler = new CountingHandler();
+            var client = new StorageUploadClient(new HttpClient(handler), "http://127.0.0.1/", NullLogger<StorageUploadClient>.Instance);
+
+            var result = await client.UploadFileAsync(Guid.NewGuid().ToString(), "chunk", "complete", 1, UpdateFileType.Extra,
+                FileHashes.Create(path, "large.cab", new FileInfo(path).Length, "00", "00"), new ChunkUploadOptions { ChunkSize = 16 * 1024 * 1024 });
+
+            Assert.Equal(3, result.TotalChunks);
+            Assert.Equal(4, handler.Sent);
+            Assert.Equal(handler.Sent, handler.Disposed);
+        }
+
+        /// <summary>
+        /// Answers every request with 200 and a body, and counts the responses disposed.
+        /// </summary>
+        private sealed class CountingHandler : HttpMessageHandler
+        {
+            public int Sent;
+
+            public int Disposed;
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                Interlocked.Increment(ref Sent);
+                return Task.FromResult<HttpResponseMessage>(new CountedResponse(this) { Content = new StringContent("{}") });
+            }
+
+            private sealed class CountedResponse : HttpResponseMessage
+            {
+                private readonly CountingHandler _handler;
+
+                public CountedResponse(CountingHandler handler) : base(HttpStatusCode.OK) => _handler = handler;
+
+                protected override void Dispose(bool disposing)
+                {
+                    Interlocked.Increment(ref _handler.Disposed);
+                    base.Dispose(disposing);
+                }
+            }
         }
     }
 }
