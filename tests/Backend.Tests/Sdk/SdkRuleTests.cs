@@ -81,7 +81,6 @@ namespace Backend.Tests.Sdk
             Assert.Equal("NOT_FOUND", (await Broker.GetApplicationDetailsAsync(Guid.NewGuid())).Error.Code);
             AssertValidation(await UpdateAsync(Guid.NewGuid(), MakeFolder(("setup.exe", 10)), "setup.exe"), "current application details");
         }
-    
 
         [Fact]
         public async Task StorageUploadClient_DisposesEveryResponseOfAChunkedUpload()
