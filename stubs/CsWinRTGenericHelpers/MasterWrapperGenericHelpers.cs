@@ -1,5 +1,5 @@
 // Stand-in for the generic helper classes that the CsWinRT source generator emits on Windows into
-// WinRT.MasterWrapperGenericHelpers (002_MasterWrapper/src/WinRT/MasterWrapperGenericHelpers/GlobalVtableLookup.cs
+// WinRT.MasterWrapperGenericHelpers (MasterWrapper/src/WinRT/MasterWrapperGenericHelpers/GlobalVtableLookup.cs
 // reads their Initialized members). The generator does not emit them off Windows, where no Windows
 // Runtime caller ever asks for these vtables; each class here only answers that it is ready, so
 // the module initializer runs. MasterWrapper.csproj compiles this file off Windows only.
