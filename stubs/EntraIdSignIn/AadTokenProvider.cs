@@ -1,6 +1,6 @@
 // Stand-in for the Microsoft Entra ID sign-in, which is not rebuilt here. It signs in the current
 // OS user without a dialog and issues the bearer token "aad:<user name>", which the cloud server
-// stand-in (stubs/VelverenCloud) reads back as that user. Compiled into 004.
+// stand-in (stubs/VelverenCloud) reads back as that user. Compiled into velveren.appcatbroker.sdk.
 using System.Net.Http.Headers;
 
 namespace velveren.appcatbroker.sdk.Providers;
