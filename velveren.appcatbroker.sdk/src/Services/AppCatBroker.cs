@@ -77,7 +77,7 @@ internal class AppCatBroker : IAppCatBroker
             // failure.
             var error = ex switch
             {
-                System.Net.Http.HttpRequestException => Error.NetworkError("Failed to retrieve companies due to network error", ex),
+                HttpRequestException => Error.NetworkError("Failed to retrieve companies due to network error", ex),
                 UnauthorizedAccessException => Error.AuthenticationError("Authentication failed while retrieving companies"),
                 OperationCanceledException => Error.BusinessError("OPERATION_CANCELLED", "Operation was cancelled"),
                 _ => Error.UnexpectedError("Failed to retrieve available companies", ex)
@@ -115,7 +115,7 @@ internal class AppCatBroker : IAppCatBroker
             var error = ex switch
             {
                 ArgumentNullException => Error.ValidationError("Selected company cannot be null"),
-                System.Net.Http.HttpRequestException => Error.NetworkError("Failed to set selected company due to network error", ex),
+                HttpRequestException => Error.NetworkError("Failed to set selected company due to network error", ex),
                 UnauthorizedAccessException => Error.AuthenticationError("Authentication failed while setting selected company"),
                 _ => Error.UnexpectedError("Failed to set selected company", ex)
             };

@@ -165,10 +165,10 @@ namespace velveren.appcatbroker.sdk.Services
                 // rather than rethrown, so callers must check the result to see it.
                 var error = ex switch
                 {
-                    HttpRequestException => Models.Error.NetworkError($"Network error: {defaultFailureMessage}", ex),
-                    UnauthorizedAccessException => Models.Error.AuthenticationError($"Authentication failed: {defaultFailureMessage}"),
-                    OperationCanceledException => Models.Error.BusinessError("OPERATION_CANCELLED", $"{defaultFailureMessage} was cancelled"),
-                    _ => Models.Error.UnexpectedError(defaultFailureMessage, ex)
+                    HttpRequestException => Error.NetworkError($"Network error: {defaultFailureMessage}", ex),
+                    UnauthorizedAccessException => Error.AuthenticationError($"Authentication failed: {defaultFailureMessage}"),
+                    OperationCanceledException => Error.BusinessError("OPERATION_CANCELLED", $"{defaultFailureMessage} was cancelled"),
+                    _ => Error.UnexpectedError(defaultFailureMessage, ex)
                 };
                 return Result<T>.Failure(error);
             }

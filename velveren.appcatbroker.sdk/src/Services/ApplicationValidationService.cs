@@ -2,6 +2,7 @@ using Microsoft.Extensions.Logging;
 using velveren.appcatbroker.client;
 using velveren.appcatbroker.sdk.Helpers;
 using velveren.appcatbroker.sdk.Models;
+using velveren.appcatbroker.sdk.Constants;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -138,14 +139,14 @@ internal sealed class ApplicationValidationService : IApplicationValidationServi
             return Result<(List<string>, long)>.Failure(Error.ValidationError("No files found for upload."));
         }
 
-        if (files.Count > 1000)
+        if (files.Count > SdkEnvironmentConstants.MaxFilesPerApplicationUpload)
         {
             _logger.LogError(
                 "The number of files ({FileCount}) exceeds the maximum allowed ({MaxFiles}) for application uploads",
                 files.Count,
-                1000);
+                SdkEnvironmentConstants.MaxFilesPerApplicationUpload);
             return Result<(List<string>, long)>.Failure(
-                Error.ValidationError($"Cannot upload more than {1000} files per application."));
+                Error.ValidationError($"Cannot upload more than {SdkEnvironmentConstants.MaxFilesPerApplicationUpload} files per application."));
         }
 
         // The total is the sum of file lengths in bytes, for example 3 files of 1 MiB each give

@@ -4,6 +4,7 @@ using Microsoft.Extensions.Options;
 using velveren.appcatbroker.sdk.Helpers;
 using velveren.appcatbroker.sdk.Models;
 using velveren.appcatbroker.sdk.Providers;
+using velveren.appcatbroker.sdk.Constants;
 using System.Diagnostics;
 using System.Net.Http.Headers;
 using System.Reflection;
@@ -19,7 +20,7 @@ internal abstract class CloudServiceBase
     protected readonly IConfiguration _configuration;
     protected readonly ILogger _logger;
     protected readonly AppCatBrokerSdkConfig _sdkConfig;
-    protected string _apiVersion = "1.0";
+    protected string _apiVersion = SdkEnvironmentConstants.DefaultApiVersion;
 
     protected CloudServiceBase(HttpClient httpClient, IConfiguration configuration, IOptions<AppCatBrokerSdkConfig> sdkOptions, ILogger logger)
     {
@@ -49,8 +50,10 @@ internal abstract class CloudServiceBase
             return apiBaseUrl;
         }
 
-        return "https://portal.vendor.example";
-    }    protected void AddApiHeaders()
+        return SdkEnvironmentConstants.PortalUrl;
+    }
+
+    protected void AddApiHeaders()
     {
         // Fails construction of every derived service when the key is blank, because AddApiHeaders
         // runs from the derived constructors.
@@ -77,7 +80,9 @@ internal abstract class CloudServiceBase
             var userAgent = UserAgentHelper.GetUserAgentForExecutingAssembly();
             _httpClient.DefaultRequestHeaders.Add("User-Agent", userAgent);
         }
-    }    [Conditional("DEBUG")]
+    }
+
+    [Conditional("DEBUG")]
     protected void AddDebugApiKeyHeader()
     {
         // This method is only called in debug builds due to [Conditional("DEBUG")] attribute.
@@ -97,7 +102,9 @@ internal abstract class CloudServiceBase
         {
             _httpClient.DefaultRequestHeaders.Authorization = null;
         }
-    }    protected static bool TrySetClientBaseUrl(object client, string baseUrl, ILogger? logger = null)
+    }
+
+    protected static bool TrySetClientBaseUrl(object client, string baseUrl, ILogger? logger = null)
     {
         if (client is null || string.IsNullOrWhiteSpace(baseUrl))
             return false;
@@ -158,7 +165,7 @@ internal abstract class CloudServiceBase<TClient, TTokenProvider> : CloudService
 
         var section = configuration.GetSection(configSection);
         // A missing apiVersion falls back to "1.0".
-        _apiVersion = section["apiVersion"] ?? "1.0";
+        _apiVersion = section["apiVersion"] ?? SdkEnvironmentConstants.DefaultApiVersion;
 
         // Headers must be on the HttpClient before the API client is built around it.
         AddApiHeaders();
@@ -226,7 +233,7 @@ internal abstract class CloudServiceBase<TClient, TTokenProvider, TParam> : Clou
         _tokenProvider = tokenProvider ?? throw new ArgumentNullException(nameof(tokenProvider));
 
         var section = configuration.GetSection(configSection);
-        _apiVersion = section["apiVersion"] ?? "1.0";
+        _apiVersion = section["apiVersion"] ?? SdkEnvironmentConstants.DefaultApiVersion;
 
         AddApiHeaders();
         _apiClient = apiClientFactory(_httpClient, GetBaseUrl(configSection));

@@ -2,6 +2,7 @@ using velveren.appcatbroker.client;
 using velveren.appcatbroker.sdk.Models;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
+using velveren.appcatbroker.sdk.Constants;
 
 namespace velveren.appcatbroker.sdk.Services;
 /// <summary>
@@ -12,17 +13,19 @@ internal class FileUploadService : IFileUploadService
 {
     private readonly IStorageUploadService _storageService;
     private readonly ILogger<FileUploadService> _logger;
-    private readonly velveren.appcatbroker.sdk.Models.AppCatBrokerSdkConfig _sdkConfig;
+    private readonly AppCatBrokerSdkConfig _sdkConfig;
 
     public FileUploadService(
         IStorageUploadService storageService,
-        IOptions<velveren.appcatbroker.sdk.Models.AppCatBrokerSdkConfig> sdkOptions,
+        IOptions<AppCatBrokerSdkConfig> sdkOptions,
         ILogger<FileUploadService> logger)
     {
         _storageService = storageService ?? throw new ArgumentNullException(nameof(storageService));
         _logger = logger ?? throw new ArgumentNullException(nameof(logger));
-        _sdkConfig = sdkOptions?.Value ?? new velveren.appcatbroker.sdk.Models.AppCatBrokerSdkConfig();
-    }    public async Task<IList<UploadResult>> UploadApplicationFilesAsync(
+        _sdkConfig = sdkOptions?.Value ?? new AppCatBrokerSdkConfig();
+    }
+
+    public async Task<IList<UploadResult>> UploadApplicationFilesAsync(
         IReadOnlyList<FileHashes> filesWithHashes,
         ApplicationCreationResponse applicationResponse,
         string mainFilePath,
@@ -38,10 +41,10 @@ internal class FileUploadService : IFileUploadService
         }
 
         // Enforce server upload limits
-        if (filesWithHashes.Count > 1000)
+        if (filesWithHashes.Count > SdkEnvironmentConstants.MaxFilesPerApplicationUpload)
         {
             _logger.LogWarning("The number of files exceeds the maximum allowed for application uploads. Please reduce the number of files.");
-            throw new InvalidOperationException($"Cannot upload more than {1000} files per application.");
+            throw new InvalidOperationException($"Cannot upload more than {SdkEnvironmentConstants.MaxFilesPerApplicationUpload} files per application.");
         }
 
         _logger.LogDebug("Uploading {FileCount} files for application {UpdateId}", filesWithHashes.Count, applicationResponse.UpdateId);
@@ -124,7 +127,7 @@ internal class FileUploadService : IFileUploadService
         }) : null;
 
         // Select is lazy; the tasks only start when Task.WhenAll enumerates them below.
-        var uploadTasks = filesWithHashes.Select(async fileInfo =>
+        var uploadTasks = filesWithHashes.Select(async fileHashes =>
         {
             // Cancelling while waiting throws before the try, so Release only runs for slots
             // actually taken.
@@ -133,12 +136,12 @@ internal class FileUploadService : IFileUploadService
             {
                 // Only the file whose relative path matches mainFilePath, ignoring case, is sent
                 // as the installation file; all others are extra files.
-                var fileType = string.Equals(fileInfo.RelativePath, mainFilePath, StringComparison.OrdinalIgnoreCase)
+                var fileType = string.Equals(fileHashes.RelativePath, mainFilePath, StringComparison.OrdinalIgnoreCase)
                     ? UpdateFileType.Installation
                     : UpdateFileType.Extra;
 
                 // Determine upload strategy based on file size
-                var useChunkedUpload = fileInfo.FileSize > 33554432L;
+                var useChunkedUpload = fileHashes.FileSize > SdkEnvironmentConstants.MaxSingleFileUploadSize;
                 var uploadPath = useChunkedUpload
                     ? applicationResponse.ChunkedFileUploadPath
                     : applicationResponse.FileUploadPath;
@@ -153,7 +156,7 @@ internal class FileUploadService : IFileUploadService
                     completePath,
                     applicationResponse.RevisionId,
                     fileType,
-                    fileInfo,
+                    fileHashes,
                     currentUploadOptions,
                     company,
                     wrappedProgress,

@@ -20,7 +20,9 @@ internal class GeolocationService : CloudServiceBase<IGeolocationApiClient, AadT
                               ILogger<GeolocationService> logger
         ) : base(httpClient, configuration, sdkOptions, tokenProvider, (client, url) => new GeolocationApiClient(url, client), logger, "GeolocationApiClientConfig")
     {
-    }    public async Task<ICollection<Region>> GetRegionsAsync(CancellationToken cancellationToken)
+    }
+
+    public async Task<ICollection<Region>> GetRegionsAsync(CancellationToken cancellationToken)
     {
         // The bearer header is renewed before every call, so a token cleared by ClearToken is
         // fetched again here.

@@ -28,38 +28,40 @@ internal class ServiceConfigurationService : IServiceConfigurationService
         _storageUploadService = storageUploadService ?? throw new ArgumentNullException(nameof(storageUploadService));
         _storageStoreService = storageStoreService ?? throw new ArgumentNullException(nameof(storageStoreService));
         _logger = logger ?? throw new ArgumentNullException(nameof(logger));
-    }    public void ConfigureServicesForCompany(Models.CompanyInfo selectedCompany)
+    }
+
+    public void ConfigureServicesForCompany(Models.CompanyInfo selectedCompany)
     {
         ArgumentNullException.ThrowIfNull(selectedCompany, nameof(selectedCompany));
 
-            _logger.LogDebug("Configuring services for company {CompanyName} ({CustomerId})", 
-                selectedCompany.CompanyName, selectedCompany.CustomerId);
+        _logger.LogDebug("Configuring services for company {CompanyName} ({CustomerId})", 
+            selectedCompany.CompanyName, selectedCompany.CustomerId);
 
-            // Each entry pairs a log name with the company's URL and the setter that applies it;
-            // the Customers URL goes to the geolocation service.
-            var serviceConfigs = new (string, string?, Action<string>)[]
-            {
-                ("AppCat Broker", selectedCompany.AppCatBrokerUrl, _appCatService.SetBaseUri),
-                ("Users", selectedCompany.UsersUrl, _usersService.SetBaseUri),
-                ("Customers", selectedCompany.CustomersUrl, _geoService.SetBaseUri),
-                ("Storage Upload", selectedCompany.StorageUploadUrl, _storageUploadService.SetBaseUri),
-                ("Storage Store", selectedCompany.StorageStoreUrl, _storageStoreService.SetBaseUri)
-            };
+        // Each entry pairs a log name with the company's URL and the setter that applies it;
+        // the Customers URL goes to the geolocation service.
+        var serviceConfigs = new (string, string?, Action<string>)[]
+        {
+            ("AppCat Broker", selectedCompany.AppCatBrokerUrl, _appCatService.SetBaseUri),
+            ("Users", selectedCompany.UsersUrl, _usersService.SetBaseUri),
+            ("Customers", selectedCompany.CustomersUrl, _geoService.SetBaseUri),
+            ("Storage Upload", selectedCompany.StorageUploadUrl, _storageUploadService.SetBaseUri),
+            ("Storage Store", selectedCompany.StorageStoreUrl, _storageStoreService.SetBaseUri)
+        };
 
-            foreach (var (serviceName, url, setUrlAction) in serviceConfigs)
+        foreach (var (serviceName, url, setUrlAction) in serviceConfigs)
+        {
+            // An empty or null URL leaves that service on whatever base URL it already had, so
+            // a partial company record keeps earlier addresses rather than failing.
+            if (!string.IsNullOrEmpty(url))
             {
-                // An empty or null URL leaves that service on whatever base URL it already had, so
-                // a partial company record keeps earlier addresses rather than failing.
-                if (!string.IsNullOrEmpty(url))
-                {
-                    setUrlAction(url);
-                    _logger.LogDebug("Configured {Service} service URL: {Url}", serviceName, url);
-                }
-                else
-                {
-                    _logger.LogDebug("No URL provided for {Service} service", serviceName);
-                }
+                setUrlAction(url);
+                _logger.LogDebug("Configured {Service} service URL: {Url}", serviceName, url);
             }
+            else
+            {
+                _logger.LogDebug("No URL provided for {Service} service", serviceName);
+            }
+        }
 
         // This message is logged even when some URLs were skipped or rejected by the setter, since
         // SetBaseUri reports no result.

@@ -67,11 +67,11 @@ internal class StorageStoreService : CloudServiceBase<
             // as an unexpected error.
             var error = ex switch
             {
-                FileNotFoundException => Models.Error.ValidationError($"Icon file not found: {filePath}"),
-                UnauthorizedAccessException => Models.Error.AuthenticationError("Authentication failed during icon upload"),
-                HttpRequestException => Models.Error.NetworkError("Network error during icon upload", ex),
-                OperationCanceledException => Models.Error.BusinessError("OPERATION_CANCELLED", "Icon upload was cancelled"),
-                _ => Models.Error.UnexpectedError("Icon upload failed", ex)
+                FileNotFoundException => Error.ValidationError($"Icon file not found: {filePath}"),
+                UnauthorizedAccessException => Error.AuthenticationError("Authentication failed during icon upload"),
+                HttpRequestException => Error.NetworkError("Network error during icon upload", ex),
+                OperationCanceledException => Error.BusinessError("OPERATION_CANCELLED", "Icon upload was cancelled"),
+                _ => Error.UnexpectedError("Icon upload failed", ex)
             };
 
             return Result<string>.Failure(error);

@@ -118,7 +118,7 @@ internal class StorageUploadService : CloudServiceBase<
 
         // These keys must match the names read in the auth retry handler, otherwise token refresh
         // on a 401 is skipped.
-        var policyContext = new Polly.Context
+        var policyContext = new Context
         {
             { "company", company },
             { "cancellationToken", cancellationToken }
@@ -126,7 +126,7 @@ internal class StorageUploadService : CloudServiceBase<
 
         try
         {
-            var result = await _resiliencePolicy.ExecuteAsync(async (context, ct) => {
+            return await _resiliencePolicy.ExecuteAsync(async (context, ct) => {
                 try
                 {
                     // The delegate just calls the API client. The policy handles failures.
@@ -142,8 +142,6 @@ internal class StorageUploadService : CloudServiceBase<
                          httpEx);
                 }
             }, policyContext, cancellationToken);
-
-            return result;
         }
         catch (Exception ex)
         {
