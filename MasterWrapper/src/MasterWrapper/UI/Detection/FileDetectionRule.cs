@@ -6,7 +6,6 @@ using MasterPackager.AppDeployToolkit.Detection;
 using MasterPackager.WinUI.Commons.Dialogs;
 using MasterPackager.WinUI.Commons.Validation;
 using Microsoft.UI.Xaml.Controls;
-using IAppDetectionRule = MasterWrapper.UI.Detection.IAppDetectionRule;
 
 namespace MasterWrapper.UI.Detection;
 
@@ -121,17 +120,17 @@ internal partial class FileDetectionRule : ObservableValidatorExt, IAppDetection
     /// <summary>
     /// Backing fields are copied directly, so building the copy raises no change notifications.
     /// </summary>
-    public FileDetectionRule(FileDetectionRule self)
+    public FileDetectionRule(FileDetectionRule other)
     {
-        _dialogManager = self._dialogManager;
-        _path = self._path;
-        _fileOrFolder = self._fileOrFolder;
-        _selectedDetectionMethod = self._selectedDetectionMethod;
-        _selectedOperator = self._selectedOperator;
-        _value = self._value;
-        _date = self._date;
-        _time = self._time;
-        _is32bit = self._is32bit;
+        _dialogManager = other._dialogManager;
+        _path = other._path;
+        _fileOrFolder = other._fileOrFolder;
+        _selectedDetectionMethod = other._selectedDetectionMethod;
+        _selectedOperator = other._selectedOperator;
+        _value = other._value;
+        _date = other._date;
+        _time = other._time;
+        _is32bit = other._is32bit;
     }
 
     public ImmutableList<KeyValuePair<string, string>> DetectionMethods => DetectionMethodsCollection;
@@ -140,7 +139,7 @@ internal partial class FileDetectionRule : ObservableValidatorExt, IAppDetection
 
     public string DisplayValue => "File";
 
-    public new string Description
+    public string Description
     {
         get
         {

@@ -23,11 +23,11 @@ internal interface IDetectionRuleFactory<in T1, out T2> : IDetectionRuleFactory
 
     Type IDetectionRuleFactory.SupportedRuleType => typeof(T1);
 
-    IAppDetectionRule IDetectionRuleFactory.Create() => (IAppDetectionRule)Create();
+    IAppDetectionRule IDetectionRuleFactory.Create() => Create();
 
     /// <summary>
     /// The cast throws for other rule types, so only rules matching SupportedRuleType may be
     /// passed.
     /// </summary>
-    IAppDetectionRule IDetectionRuleFactory.Create(MasterPackager.AppDeployToolkit.Detection.IAppDetectionRule rule) => (IAppDetectionRule)Create((T1)rule);
+    IAppDetectionRule IDetectionRuleFactory.Create(MasterPackager.AppDeployToolkit.Detection.IAppDetectionRule rule) => Create((T1)rule);
 }

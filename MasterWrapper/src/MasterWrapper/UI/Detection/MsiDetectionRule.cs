@@ -74,13 +74,13 @@ internal partial class MsiDetectionRule : ObservableValidatorExt, IAppDetectionR
 	/// <summary>
 	/// Edit uses this copy. The dialog works on the copy, so cancelling leaves this rule untouched.
 	/// </summary>
-	public MsiDetectionRule(MsiDetectionRule self)
+	public MsiDetectionRule(MsiDetectionRule other)
 	{
-		_dialogManager = self._dialogManager;
-		_productCode = self._productCode;
-		_shouldCheckVersion = self._shouldCheckVersion;
-		_selectedOperator = self._selectedOperator;
-		_productVersion = self._productVersion;
+		_dialogManager = other._dialogManager;
+		_productCode = other._productCode;
+		_shouldCheckVersion = other._shouldCheckVersion;
+		_selectedOperator = other._selectedOperator;
+		_productVersion = other._productVersion;
 	}
 
 	public ImmutableList<KeyValuePair<string, string>> Operators => OperatorCollection;
@@ -91,19 +91,19 @@ internal partial class MsiDetectionRule : ObservableValidatorExt, IAppDetectionR
 	{
 		get
 		{
-			var builder = new List<string> { $"Check version: {ShouldCheckVersion}" };
+			var values = new List<string> { $"Check version: {ShouldCheckVersion}" };
 			if (ShouldCheckVersion)
 			{
 				// An operator key that is not in the list gives an empty display name.
 				if (string.IsNullOrEmpty(SelectedOperator) is false)
-					builder.Add($"Operator: {OperatorCollection.Where(x => x.Key.Equals(SelectedOperator)).FirstOrDefault().Value}");
+					values.Add($"Operator: {OperatorCollection.Where(x => x.Key.Equals(SelectedOperator)).FirstOrDefault().Value}");
 
 				if (string.IsNullOrEmpty(ProductVersion) is false)
-					builder.Add($"ProductVersion: {ProductVersion}");
+					values.Add($"ProductVersion: {ProductVersion}");
 			}
 
 			// Example: "Check version: True | Operator: Greater than | ProductVersion: 1.2.0".
-			return string.Join(" | ", builder);
+			return string.Join(" | ", values);
 		}
 	}
 

@@ -78,28 +78,28 @@ internal partial class RegistryDetectionRule : ObservableValidatorExt, IAppDetec
         // rather than reset to the first operator.
         _keyPath = rule.KeyPath;
         _valueName = rule.ValueName;
-        _detectionMethods = SetDetectionMethods(_valueName);
+        _detectionMethods = GetDetectionMethods(_valueName);
         _selectedDetectionMethod = rule.DetectionMethod;
-        _operators = SetOperators(_selectedDetectionMethod);
+        _operators = GetOperators(_selectedDetectionMethod);
         _selectedOperator = rule.Operator;
         _value = rule.Value;
         _is32bit = rule.Is32bit;
     }
 
-    public RegistryDetectionRule(RegistryDetectionRule self)
+    public RegistryDetectionRule(RegistryDetectionRule other)
     {
-        _dialogManager = self._dialogManager;
-        _keyPath = self._keyPath;
-        _valueName = self._valueName;
-        _selectedDetectionMethod = self._selectedDetectionMethod;
+        _dialogManager = other._dialogManager;
+        _keyPath = other._keyPath;
+        _valueName = other._valueName;
+        _selectedDetectionMethod = other._selectedDetectionMethod;
         // The lists are shared with the source. This class only ever replaces these lists and
         // never changes their contents.
-        _operators = self._operators;
-        _detectionMethods = self._detectionMethods;
-        _selectedOperator = self._selectedOperator;
-        _value = self._value;
-        _is32bit = self._is32bit;
-        _isPredefinedDetection = self._isPredefinedDetection;
+        _operators = other._operators;
+        _detectionMethods = other._detectionMethods;
+        _selectedOperator = other._selectedOperator;
+        _value = other._value;
+        _is32bit = other._is32bit;
+        _isPredefinedDetection = other._isPredefinedDetection;
     }
     public string DisplayValue => IsPredefinedDetection ? "Predefined registry" : "Registry";
     public string? Description
@@ -191,7 +191,7 @@ internal partial class RegistryDetectionRule : ObservableValidatorExt, IAppDetec
     partial void OnValueNameChanging(string value)
     {
         var oldMethod = SelectedDetectionMethod;
-        DetectionMethods = SetDetectionMethods(value);
+        DetectionMethods = GetDetectionMethods(value);
         SelectedDetectionMethod = oldMethod;
     }
 
@@ -204,7 +204,7 @@ internal partial class RegistryDetectionRule : ObservableValidatorExt, IAppDetec
     /// </summary>
     partial void OnSelectedDetectionMethodChanging(string value)
     {
-        Operators = SetOperators(value);
+        Operators = GetOperators(value);
         SelectedOperator = Operators[0].Key;
     }
 
@@ -227,14 +227,14 @@ internal partial class RegistryDetectionRule : ObservableValidatorExt, IAppDetec
     [ObservableProperty]
     private List<KeyValuePair<string, string>> _detectionMethods;
 
-    private List<KeyValuePair<string, string>> SetOperators(string detectionMethod)
+    private List<KeyValuePair<string, string>> GetOperators(string detectionMethod)
     {
         return detectionMethod == "StringComparison" ? StringOperatorCollection.ToList() : OperatorCollection.ToList();
     }
 
-    private List<KeyValuePair<string, string>> SetDetectionMethods(string value)
+    private List<KeyValuePair<string, string>> GetDetectionMethods(string valueName)
     {
-        return !string.IsNullOrEmpty(value) ? DetectionMethodsValueCollection.ToList() : DetectionMethodsKeyCollection.ToList();
+        return !string.IsNullOrEmpty(valueName) ? DetectionMethodsValueCollection.ToList() : DetectionMethodsKeyCollection.ToList();
     }
 
     public MasterPackager.AppDeployToolkit.Detection.IAppDetectionRule ToPackageInfoDetectionRule()
