@@ -64,7 +64,7 @@ namespace MasterRepackagerCL
         {
             // The licence may be null here; every licence field uses a null-conditional so
             // telemetry is still sent when unlicensed.
-            MasterPackager.Licensing.License license = DependencyManager.Find<LicenseManager>().GetLicense();
+            License license = DependencyManager.Find<LicenseManager>().GetLicense();
             var version = Assembly.GetEntryAssembly().GetName().Version;
             var telemetry = new LaunchEvent()
             {
@@ -118,8 +118,8 @@ namespace MasterRepackagerCL
                 .GetDiff(firstSnapshot, secondSnapshot);
             progressCallback.SetMessage("Excluding registries...");
             var registryExclusions = DependencyManager.Find<RegistryExclusionConfig>();
-            var capturedRegsitries = new CapturedRegistryTreeBuilder().Build(registryDifferences, registryExclusions);
-            var registries = capturedRegsitries.IncludedRegistries.Select(reg => new Registry
+            var capturedRegistries = new CapturedRegistryTreeBuilder().Build(registryDifferences, registryExclusions);
+            var registries = capturedRegistries.IncludedRegistries.Select(reg => new Registry
             { Key = reg.Key, Name = reg.Name, Type = reg.Type, Value = reg.Value }).ToList();
 
             // The -MsiPath value is split into directory and file name. The default comes from

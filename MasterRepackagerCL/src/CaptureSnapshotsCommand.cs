@@ -51,9 +51,9 @@ namespace MasterRepackagerCL
                 return argPath;
             }
 
-            var configWatcher = DependencyManager.Find<MrpAppSettingsConfig>();
+            var settings = DependencyManager.Find<MrpAppSettingsConfig>();
             // The default directory comes from app settings after environment-variable expansion.
-            return Path.Combine(configWatcher.SnapshotDir.ExpandEnvVars(), string.Format(DefaultSnapshotName, DateTime.Now));
+            return Path.Combine(settings.SnapshotDir.ExpandEnvVars(), string.Format(DefaultSnapshotName, DateTime.Now));
         }
     }
 }

@@ -12,8 +12,8 @@ namespace MasterRepackager.Services
     {
         public List<CapturedRegistryValue> GetDiff(Snapshot first, Snapshot second)
         {
-            var firstValues = first.RegistryValues.Select(r => (r.Key, r.Name, (int)r.Type, r.Value)).ToHashSet();
-            return second.RegistryValues.Where(r => !firstValues.Contains((r.Key, r.Name, (int)r.Type, r.Value))).ToList();
+            var firstValues = first.RegistryValues.Select(r => (r.Key, r.Name, r.Type, r.Value)).ToHashSet();
+            return second.RegistryValues.Where(r => !firstValues.Contains((r.Key, r.Name, r.Type, r.Value))).ToList();
         }
     }
 }
